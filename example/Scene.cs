@@ -85,7 +85,7 @@ public class Scene
     public string Screen()
     {
         StringBuilder s = new StringBuilder();
-        foreach (PopupBase window in Enumerable.Reverse(UIManager.Instance.openedWindows).Where(w => w.gameObject.activeSelf))
+        foreach (PopupBase window in Windows())
         {
             s.AppendLine("[" + window.uiName + "]");
             foreach (GameObject go in Shown(window.gameObject))
@@ -101,6 +101,11 @@ public class Scene
         return s.ToString();
     }
 
+    private static IEnumerable<PopupBase> Windows()
+    {
+        return Enumerable.Reverse(UIManager.Instance.openedWindows).Where(w => w.gameObject.activeSelf);
+    }
+
     private static IEnumerable<GameObject> Shown(GameObject root)
     {
         return root.GetComponentsInChildren<Transform>(false).Select(t => t.gameObject).Where(go => go.GetComponent<Graphic>() || go.GetComponent<Selectable>());
@@ -108,8 +113,7 @@ public class Scene
 
     private Selectable Find(string name, int n)
     {
-        IEnumerable<PopupBase> windows = Enumerable.Reverse(UIManager.Instance.openedWindows).Where(w => w.gameObject.activeSelf);
-        GameObject go = windows.SelectMany(w => Shown(w.gameObject)).Where(g => g.name == name).Skip(n - 1).FirstOrDefault();
+        GameObject go = Windows().SelectMany(w => Shown(w.gameObject)).Where(g => g.name == name).Skip(n - 1).FirstOrDefault();
         Selectable target = go ? go.GetComponent<Selectable>() : null;
         return target && target.interactable && target.enabled ? target : null;
     }
