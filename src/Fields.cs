@@ -7,7 +7,6 @@ public static class Fields
     {
         public const string LIST_AVATAR = "list_avatar";
         public const string CURRENT_AVATAR = "current_avatar";
-        public const string NEW_PASSWORD = "new_password";
         public const string SAVE_PASSWORD = "save_password";
     }
 }

@@ -13,6 +13,7 @@ public class ProfileManager : ManagerSingleton<ProfileManager>
     public AvatarItem chosen_avatar; //avatar đang để chọn
 
     private Dictionary<DateTime, byte[]> avatarStore = new Dictionary<DateTime, byte[]>();
+    private string newPassword; //mật khẩu mới chờ server xác nhận, không lưu xuống máy
     /// <summary>
     /// Mở ảnh đã chụp
     /// </summary>
@@ -155,9 +156,9 @@ public class ProfileManager : ManagerSingleton<ProfileManager>
         if (!dic.ContainsKey(chosen_avatar.dateCreated))
         {
             dic.Add(chosen_avatar.dateCreated, texture.EncodeToPNG());
-            PlayerPrefs.SetString(Fields.Cache.CURRENT_AVATAR, JsonConvert.SerializeObject(chosen_avatar.dateCreated));
             PlayerPrefs.SetString(Fields.Cache.LIST_AVATAR, JsonConvert.SerializeObject(dic));
         }
+        PlayerPrefs.SetString(Fields.Cache.CURRENT_AVATAR, JsonConvert.SerializeObject(chosen_avatar.dateCreated));
         Singleton<GameManager>.Instance.userInfo.avatarTexture = texture;
         avatarStore = dic;
         MVC.entrance.gate.Gate.instance.sendNotification(Events.SetupAvatar, dic);
@@ -183,7 +184,7 @@ public class ProfileManager : ManagerSingleton<ProfileManager>
     /// <param name="reNewPass"></param>
     public void ChangePassword(string oldPass, string newPass, string reNewPass)
     {
-        PlayerPrefs.SetString(Fields.Cache.NEW_PASSWORD, newPass);
+        newPassword = newPass;
         WWWForm form = new WWWForm();
         form.AddField("username", Singleton<GameManager>.Instance.userInfo.username);
         form.AddField("old_pass", oldPass);
@@ -197,7 +198,7 @@ public class ProfileManager : ManagerSingleton<ProfileManager>
         {
             if (json[ServerWeb.STATUS].ToString() == "1")
             {
-                PlayerPrefs.SetString(Fields.Cache.SAVE_PASSWORD, PlayerPrefs.GetString(Fields.Cache.NEW_PASSWORD));
+                PlayerPrefs.SetString(Fields.Cache.SAVE_PASSWORD, newPassword);
             }
 
             if (json.Contains(ServerWeb.MSG))

@@ -86,6 +86,7 @@ public class ProfileTests : SceneTests
         Assert.Contains("Mật khẩu mới không trùng nhau", Run("open ProfileView", "type txtOldPass 123456", "type txtNewPass abc", "type txtReNewPass abd", "click btnChangePass"));
         Assert.Contains("Mật khẩu cũ không đúng!", Run("click btnClose", "type txtOldPass 654321", "type txtReNewPass abc", "click btnChangePass"));
         Assert.Equal("123456", PlayerPrefs.GetString(Fields.Cache.SAVE_PASSWORD));
+        Assert.False(PlayerPrefs.HasKey("new_password")); //the refused new password is not left on the device
     }
 
     [Fact]
