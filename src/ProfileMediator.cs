@@ -17,19 +17,19 @@ public class ProfileMediator : MVC.entrance.gate.ViewMediator
     public override IList<uint> listReferNotification()
     {
         List<uint> list = new List<uint>();
-        list.Add((uint)Events.ChoseFromAlbum);
-        list.Add((uint)Events.CaptureAvatar);
-        list.Add((uint)Events.LoadAvatarInAlbum);
-        list.Add((uint)Events.SetupAvatar);
-        list.Add((uint)Events.AvatarSelect);
-        list.Add((uint)Events.ChangePass);
-        list.Add((uint)Events.ChangeInfo);
-        list.Add((uint)Events.SendEmailActive);
-        list.Add((uint)Events.ShowSMS);
-        list.Add((uint)Events.ShowActiveSMS);
-        list.Add((uint)Events.SendEmailActiveSuccess);
-        list.Add((uint)Events.HideActiveSMS);
-        list.Add((uint)Events.AddAvatar);
+        list.Add(Events.ChoseFromAlbum);
+        list.Add(Events.CaptureAvatar);
+        list.Add(Events.LoadAvatarInAlbum);
+        list.Add(Events.SetupAvatar);
+        list.Add(Events.AvatarSelect);
+        list.Add(Events.ChangePass);
+        list.Add(Events.ChangeInfo);
+        list.Add(Events.SendEmailActive);
+        list.Add(Events.ShowSMS);
+        list.Add(Events.ShowActiveSMS);
+        list.Add(Events.SendEmailActiveSuccess);
+        list.Add(Events.HideActiveSMS);
+        list.Add(Events.AddAvatar);
         return list;
     }
 
@@ -44,53 +44,53 @@ public class ProfileMediator : MVC.entrance.gate.ViewMediator
         {
             switch (notification.notifyId)
             {
-                case (uint)Events.ChoseFromAlbum:
+                case Events.ChoseFromAlbum:
                     {
                         ManagerSingleton<ProfileManager>.Instance.PickImageFromAlbum();
                     }
                     break;
-                case (uint)Events.CaptureAvatar:
+                case Events.CaptureAvatar:
                     {
                         ManagerSingleton<ProfileManager>.Instance.PickImageFromCamera();
                     }
                     break;
-                case (uint)Events.LoadAvatarInAlbum://Load By PlayerPref
+                case Events.LoadAvatarInAlbum://Load By PlayerPref
                     ManagerSingleton<ProfileManager>.Instance.LoadAvatar();
                     break;
-                case (uint)Events.SetupAvatar://Setup in view
+                case Events.SetupAvatar://Setup in view
                     view.SetAvatar((Dictionary<System.DateTime, byte[]>)notification.body);
                     break;
-                case (uint)Events.AvatarSelect://send server
+                case Events.AvatarSelect://send server
                     ManagerSingleton<ProfileManager>.Instance.AvatarSelect();
                     break;
-                case (uint)Events.ChangePass:
+                case Events.ChangePass:
                     {
                         object[] body = (object[])notification.body;
                         ManagerSingleton<ProfileManager>.Instance.ChangePassword(body[0].ToString(), body[1].ToString(), body[2].ToString());
                     }
                     break;
-                case (uint)Events.ChangeInfo:
+                case Events.ChangeInfo:
                     {
                         object[] body = (object[])notification.body;
                         ManagerSingleton<ProfileManager>.Instance.ChangeInfo((string)body[0], (string)body[1]);
                     }
                     break;
-                case (uint)Events.SendEmailActive:
+                case Events.SendEmailActive:
                     ManagerSingleton<ProfileManager>.Instance.GetCodeActiveEmail();
                     break;
-                case (uint)Events.ShowSMS:
+                case Events.ShowSMS:
                     ManagerSingleton<ProfileManager>.Instance.GetTempleSMS();
                     break;
-                case (uint)Events.ShowActiveSMS:
+                case Events.ShowActiveSMS:
                     view.ShowSendSMS((TempleSMSModel)notification.body);
                     break;
-                case (uint)Events.SendEmailActiveSuccess:
+                case Events.SendEmailActiveSuccess:
                     view.HideEmail();
                     break;
-                case (uint)Events.HideActiveSMS:
+                case Events.HideActiveSMS:
                     view.HideSMS();
                     break;
-                case (uint)Events.AddAvatar:
+                case Events.AddAvatar:
                     view.AddAvatar((Texture2D)notification.body);
                     break;
             }

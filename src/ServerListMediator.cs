@@ -17,7 +17,7 @@ public class ServerListMediator : MVC.entrance.gate.ViewMediator
     public override IList<uint> listReferNotification()
     {
         List<uint> list = new List<uint>();
-        list.Add((uint)Events.ChangeServer);
+        list.Add(Events.ChangeServer);
         return list;
     }
 
@@ -32,7 +32,7 @@ public class ServerListMediator : MVC.entrance.gate.ViewMediator
         {
             switch (notification.notifyId)
             {
-                case (uint)Events.ChangeServer:
+                case Events.ChangeServer:
                     {
                         ManagerSingleton<ServerListManager>.Instance.ChangeServer((ServerGameModel)notification.body);
                     }
