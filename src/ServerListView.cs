@@ -11,7 +11,7 @@ public class ServerListView : PopupBase
 
     private void Awake()
     {
-        Utility.ChangeFrontInObject(gameObject);
+        Utility.ChangeFontInObject(gameObject);
         MVC.entrance.gate.Gate.instance.registerMediator(new ServerListMediator(this));
     }
 

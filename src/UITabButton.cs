@@ -17,7 +17,7 @@ public abstract class UITabButton : MonoBehaviour
 
     private void Awake()
     {
-        Utility.ChangeFrontInObject(gameObject);
+        Utility.ChangeFontInObject(gameObject);
     }
 
     public virtual void Start()

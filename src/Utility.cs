@@ -15,7 +15,7 @@ public static class Utility
     /// <summary>
     /// Đặt font của game cho mọi Text trong object
     /// </summary>
-    public static void ChangeFrontInObject(GameObject go)
+    public static void ChangeFontInObject(GameObject go)
     {
         foreach (Text text in go.GetComponentsInChildren<Text>(true))
         {
