@@ -10,6 +10,11 @@ public abstract class SceneTests
 {
     private readonly Scene scene = Scene.Load();
 
+    protected SceneTests()
+    {
+        ManagerSingleton<ProfileManager>.Instance.chosen_avatar = null; // as at a fresh start: an avatar chosen by an earlier test in the same second would mark a new one
+    }
+
     protected string Run(params string[] lines)
     {
         string screen = null;
